@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FacebookButton : MonoBehaviour
+{
+    public void OpenFBPage() {
+        Application.OpenURL("fb://page/000000000000000");
+    }
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ShareButton : MonoBehaviour {
+
+    public void Share()
+    {
+        // Only raises onShareScore; nothing happens here without a listener.
+        EventManager.TriggerEvent("onShareScore");
+    }
+}

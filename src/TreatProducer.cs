@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class TreatProducer : MonoBehaviour {
+
+    public GameObject Treat;
+
+    private UnityAction onTreatPickup;
+    private float initialX = 5.5f;
+    private float initialY = 3.25f;
+
+    void Awake()
+    {
+        // Every pickup spawns one new treat to replace it.
+        onTreatPickup = new UnityAction(SpawnTreat);
+    }
+
+    void OnEnable()
+    {
+        EventManager.StartListening("onTreatPickup", onTreatPickup);
+    }
+
+    void OnDisable()
+    {
+        EventManager.StopListening("onTreatPickup", onTreatPickup);
+    }
+
+    // Use this for initialization
+    private void Start() {
+        // The first treat appears only if play has begun by Start.
+        if (GameManager.instance.CurrentGameState == GameManager.GameState.InPlay)
+        {
+            SpawnTreat();
+        }
+    }
+
+    // Update is called once per frame
+    private void Update () {
+		
+	}
+
+    private void SpawnTreat()
+    {
+        // A random point within x ±5.5 and y ±3.25 at z 0.
+        Vector3 spawnLocation = new Vector3(Random.Range(-initialX, initialX), Random.Range(-initialY, initialY), 0);
+        Instantiate(Treat, spawnLocation, Quaternion.identity);
+    }
+}
