@@ -4,7 +4,7 @@ using UnityEngine.SocialPlatforms;
 
 public class LeaderboardButton : MonoBehaviour {
 
-    private const string leaderboard = "LEADERBOARD_ID_PLACEHOLDER";
+    private const string leaderboard = UserProgress.leaderboard;
 
     /// <summary>
     /// The cast throws unless Play Games is the active social platform.

@@ -20,7 +20,10 @@ public class Player : MonoBehaviour {
 
     // Update is called once per frame
     private void Update() {
-
+        // A tap jumps toward the tapped side, only while the game is in play.
+        if (GameManager.instance.CurrentGameState == GameManager.GameState.InPlay && Input.GetMouseButtonDown(0)) {
+            Jump(Input.mousePosition);
+        }
     }
 
     public void NewGame() {

@@ -28,9 +28,6 @@ public static class TriviaStrings
     public const string trivia19 = "The smallest dog breed is the Chihuahua";
     public const string trivia20 = "Dogs dream more often than humans do";
 
-    /// <summary>
-    /// trivia19 is not in this array, so GetTrivia never returns it.
-    /// </summary>
     public static string[] triviaArray =
     {
         trivia00,
@@ -52,6 +49,7 @@ public static class TriviaStrings
         trivia16,
         trivia17,
         trivia18,
+        trivia19,
         trivia20,
     };
     
@@ -60,8 +58,8 @@ public static class TriviaStrings
     /// </summary>
     public static string GetTrivia()
     {
-        // Unity's int Range excludes the upper bound, so with 20 entries the index runs from 0 to
-        // 19.
+        // Unity's int Range excludes the upper bound, so with 21 entries the index runs from 0 to
+        // 20.
         var index = Random.Range(0, triviaArray.Length);
         return triviaArray[index];
     }

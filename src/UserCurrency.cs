@@ -50,7 +50,7 @@ public class UserCurrency : MonoBehaviour
         balance = PlayerPrefs.GetInt("Balance", 0);
 
         // if in game, update text
-        if (GameManager.instance.CurrentGameState == GameManager.GameState.GS_Game)
+        if (GameManager.instance.CurrentGameState == GameManager.GameState.InPlay)
             UpdateText();
     }
 
@@ -87,7 +87,7 @@ public class UserCurrency : MonoBehaviour
             balance = 0;
 
         // only show popup text if in game
-        if (GameManager.instance.CurrentGameState == GameManager.GameState.GS_Game)
+        if (GameManager.instance.CurrentGameState == GameManager.GameState.InPlay)
         {
             // create popup
             GameObject newPopup = Instantiate(PopupTextPrefab) as GameObject;

@@ -21,7 +21,7 @@ public class UserProgress : MonoBehaviour {
     private bool fallDeath;
     private int jumps;
 
-    private const string leaderboard = "YOUR_LEADERBOARD_ID";
+    public const string leaderboard = "YOUR_LEADERBOARD_ID";
 
     private UnityEngine.Events.UnityAction onPlayerDeath;
         private UnityEngine.Events.UnityAction onCeilingBump;
@@ -41,6 +41,8 @@ public class UserProgress : MonoBehaviour {
             onJump = new UnityEngine.Events.UnityAction (IncrementJumps);
             onShareScore = new UnityEngine.Events.UnityAction (() => {
                 SetSharedScore (true);
+                // Share is pressed on the scoreboard, after this game's progress was reported.
+                UpdateGooglePlayAchievements ();
             });
             // A player death closes out the current game's statistics.
             onPlayerDeath = new UnityEngine.Events.UnityAction (UpdateUserProgress);

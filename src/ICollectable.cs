@@ -1,0 +1,7 @@
+/// <summary>
+/// Something the player picks up by touching it.
+/// </summary>
+public interface ICollectable
+{
+    void Collect();
+}

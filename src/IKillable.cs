@@ -1,0 +1,7 @@
+/// <summary>
+/// Something that can be removed from play.
+/// </summary>
+public interface IKillable
+{
+    void Kill();
+}
