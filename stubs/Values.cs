@@ -82,7 +82,7 @@ namespace UnityEngine
         public static int Range(int min, int max) => random.Next(min, max);
 
         /// <summary>The upper bound is included.</summary>
-        public static float Range(float min, float max) => min + (float)(random.NextDouble() * (max - min));
+        public static float Range(float min, float max) => min + (max - min) * random.Next(0x1000001) / 0x1000000;
 
         public static Vector2 insideUnitCircle
         {
