@@ -55,7 +55,8 @@ public class Host
         Console.WriteLine("saved: " + PlayerPrefs.Saved);
     }
 
-    private static GameObject Find(string name, int index = 0) => Engine.Objects.Where(g => g.name == name && g.activeInHierarchy).ElementAtOrDefault(index);
+    /// <summary>The index-th active object called name, or null.</summary>
+    public static GameObject Find(string name, int index = 0) => Engine.Objects.Where(g => g.name == name && g.activeInHierarchy).ElementAtOrDefault(index);
 
     private static void Click(string name, int index)
     {

@@ -43,7 +43,7 @@ public class AdmobManager : MonoBehaviour
 
     private void ShowRewardedVideo()
     {
-        if (rewardedAd.IsLoaded())
+        if (VideoAdReady())
         {
             rewardedAd.Show();
         }

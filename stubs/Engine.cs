@@ -113,9 +113,10 @@ namespace UnityEngine
                 awoken = true;
                 Wake();
             }
-            if (active && On != live || !active && live)
+            bool wanted = active && On;
+            if (wanted != live)
             {
-                live = !live;
+                live = wanted;
                 Live(live);
             }
         }

@@ -36,9 +36,9 @@ public class JobTests
         return output.ToString();
     }
 
-    private static GameObject Find(string name, int index = 0) => Engine.Objects.Where(g => g.name == name && g.activeInHierarchy).ElementAtOrDefault(index);
+    private static GameObject Find(string name, int index = 0) => Host.Find(name, index);
 
-    private static string Text(string name) => Find(name).GetComponent<Text>().text;
+    private static string Text(string name, int index = 0) => Find(name, index).GetComponent<Text>().text;
 
     private static GameManager.GameState State => GameManager.instance.CurrentGameState;
 
@@ -115,8 +115,6 @@ public class JobTests
         Assert.Equal("100", Text("Cost", 1));
         Assert.Equal("Pupper", Find("PupperIcon").GetComponent<Image>().sprite.name);
     }
-
-    private static string Text(string name, int index) => Find(name, index).GetComponent<Text>().text;
 
     [Fact]
     public void PlayStartsAPausedGameThatTheFirstTapStarts()
