@@ -89,7 +89,7 @@ public class PlayerPhysics : MonoBehaviour {
         EventManager.TriggerEvent("onPlayerDeath");
         RigidBody2D.freezeRotation = true;
         JumpPolygonCollider2D.enabled = false;
-        gameObject.transform.Rotate(new Vector3(-gameObject.transform.rotation.x, -gameObject.transform.rotation.y));
+        gameObject.transform.Rotate(new Vector3(-gameObject.transform.eulerAngles.x, -gameObject.transform.eulerAngles.y));
         RigidBody2D.AddForce(new Vector2(0, 500));
     }
 }
