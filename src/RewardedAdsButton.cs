@@ -39,7 +39,7 @@ public class RewardedAdsButton : MonoBehaviour {
         }
         else
         {
-            GameObject popup = Instantiate(PopupTextPrefab) as GameObject;
+            GameObject popup = Instantiate(PopupTextPrefab);
             popup.GetComponent<PopupText>().SetPopup("No available ads", false, true);
         }
        
@@ -53,7 +53,7 @@ public class RewardedAdsButton : MonoBehaviour {
         Button.enabled = false;
         Image.enabled = false;
 
-        GameObject popup = Instantiate(PopupTextPrefab) as GameObject;
+        GameObject popup = Instantiate(PopupTextPrefab);
         popup.GetComponent<PopupText>().SetPopup("+175 Treats", false, true);
     }
 }

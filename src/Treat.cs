@@ -32,7 +32,7 @@ public class Treat : MonoBehaviour, ICollectable, IKillable
     {
         // Parented to the treat without keeping world position, so the prefab's local offset
         // applies.
-        particleContainer = Instantiate(TreatEmbersParticle, gameObject.transform, false) as GameObject;
+        particleContainer = Instantiate(TreatEmbersParticle, gameObject.transform, false);
         SpriteRenderer.sortingLayerName = "Foreground";
     }
 

@@ -90,7 +90,7 @@ public class UserCurrency : MonoBehaviour
         if (GameManager.instance.CurrentGameState == GameManager.GameState.InPlay)
         {
             // create popup
-            GameObject newPopup = Instantiate(PopupTextPrefab) as GameObject;
+            GameObject newPopup = Instantiate(PopupTextPrefab);
 
             RectTransform popupRT = newPopup.GetComponent<RectTransform>();
 
