@@ -11,7 +11,7 @@ public class CameraShaker : MonoBehaviour {
 
         void Awake () {
             onPlayerDeath = new UnityEngine.Events.UnityAction (ShakeCamera);
-            backupPosition = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+            backupPosition = transform.position;
         }
 
         void OnEnable () {
@@ -28,7 +28,7 @@ public class CameraShaker : MonoBehaviour {
         /// </summary>
         void Update () {
             if (shakeDuration >= 0f) {
-                Vector2 shake = Random.insideUnitCircle * (ShakeMagnitude);
+                Vector2 shake = Random.insideUnitCircle * ShakeMagnitude;
                 transform.position = new Vector3 (transform.position.x + shake.x, transform.position.y + shake.y, transform.position.z);
                 shakeDuration -= Time.deltaTime;
                 if (shakeDuration <= 0f) {

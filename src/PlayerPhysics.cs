@@ -38,10 +38,7 @@ public class PlayerPhysics : MonoBehaviour {
         gameObject.transform.localScale = new Vector3(direction, 1f, 1f);
         // Velocity is zeroed first so every jump gives the same push, whatever the fall speed.
         RigidBody2D.velocity = new Vector2(0, 0);
-        {
-            Vector2 forceload = new Vector2(xStrength, yForce);
-            RigidBody2D.AddForce(forceload);
-        }
+        RigidBody2D.AddForce(new Vector2(xStrength, yForce));
         EventManager.TriggerEvent("onJump");
     }
 
