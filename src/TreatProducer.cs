@@ -6,8 +6,8 @@ public class TreatProducer : MonoBehaviour {
     public GameObject Treat;
 
     private UnityAction onTreatPickup;
-    private float initialX = 5.5f;
-    private float initialY = 3.25f;
+    private float xBounds = 5.5f;
+    private float yBounds = 3.25f;
 
     void Awake()
     {
@@ -42,7 +42,7 @@ public class TreatProducer : MonoBehaviour {
     private void SpawnTreat()
     {
         // A random point within x ±5.5 and y ±3.25 at z 0.
-        Vector3 spawnLocation = new Vector3(Random.Range(-initialX, initialX), Random.Range(-initialY, initialY), 0);
+        Vector3 spawnLocation = new Vector3(Random.Range(-xBounds, xBounds), Random.Range(-yBounds, yBounds), 0);
         Instantiate(Treat, spawnLocation, Quaternion.identity);
     }
 }

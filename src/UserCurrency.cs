@@ -103,22 +103,22 @@ public class UserCurrency : MonoBehaviour
             popupRT.position = new Vector3(-200f, 90f, 0f);
 
             // set sign prefix - minus for negative, plus for positive
-            string colorString = string.Empty;
+            string signPrefix = string.Empty;
 
             if (value > 0)
             {
-                colorString = "+";
+                signPrefix = "+";
             }
             else
             {
                 // Zero also takes this branch, so Transact(0) shows "-0".
-                colorString = "-";
+                signPrefix = "-";
 
             }
 
             // The sign is built here and Mathf.Abs strips the value's own minus, so -5 shows as
             // "-5", not "--5".
-            newPopup.GetComponent<PopupText>().SetPopup(colorString + Mathf.Abs(value).ToString(), false, true);
+            newPopup.GetComponent<PopupText>().SetPopup(signPrefix + Mathf.Abs(value).ToString(), false, true);
 
             // update text
             UpdateText();
